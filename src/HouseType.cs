@@ -1,0 +1,7 @@
+public enum HouseType {
+	MILED,
+	VIEJO,
+	INARI,
+	KWAKU,
+	ALLARD
+}
