@@ -125,7 +125,14 @@ public static class Program {
 	}
 
 	static T Find<T>(string name) where T : Component {
-		return Object.FindObjectsOfType<T>().FirstOrDefault(c => c.gameObject.name == name);
+		return Object.FindObjectsOfType<T>().FirstOrDefault(c => c.gameObject.name == name && !OffScreen(c.transform));
+	}
+
+	/// <summary>
+	/// A panel slid this far away can't be seen or tapped.
+	/// </summary>
+	static bool OffScreen(Transform transform) {
+		return Math.Abs(transform.position.x) > 1500f || Math.Abs(transform.position.y) > 1500f;
 	}
 
 	/// <summary>
@@ -142,7 +149,7 @@ public static class Program {
 	}
 
 	static void Print(GameObject gameObject, StringBuilder screen) {
-		if (!gameObject.activeSelf) {
+		if (!gameObject.activeSelf || OffScreen(gameObject.transform)) {
 			return;
 		}
 		string line = Describe(gameObject);

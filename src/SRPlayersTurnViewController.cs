@@ -61,8 +61,8 @@ public class SRPlayersTurnViewController : UIViewController {
 
 	private void ShowModal() {
 		if(ModalPopup != null) {
-			SetModalToMenu();
 			ModalPopup.SetActive(true);
+			SetModalToMenu();
 		}
 	}
 
@@ -72,8 +72,8 @@ public class SRPlayersTurnViewController : UIViewController {
 	/// </summary>
 	public void TakeAContractPressed() {
 		if(ModalPopup != null) {
-			SetModalToContracts();
 			ModalPopup.SetActive(true);
+			SetModalToContracts();
 		}
 	}
 
