@@ -100,11 +100,11 @@ public class SRPlayedCardsController : MonoBehaviour
             }
             else
             {
-                // reset max page count
-                horizontalScrollSnap.maxPages = cardCount - 1;
                 resultPanel.gameObject.SetActive(false);
             }
         }
+        // reset max page count
+        horizontalScrollSnap.maxPages = cardCount - 1;
 
         // update snapscrollpage content...
         GameObject[] content;

@@ -41,6 +41,7 @@ public class SRPlayerNamesPanel : MonoBehaviour
             // A house missing from the map leaves panel null, and the next line then throws.
             PanelsByHouseType.TryGetValue(account.AccountHouseType, out panel);
             panel.PlayerName.text = account.PlayerName;
+            panel.Initialize();
         }
     }
 
