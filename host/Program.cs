@@ -35,7 +35,8 @@ public static class Program {
 		Scenes.Navigation = null;
 		SceneManager.LoadScene(scene);
 		SplashController shown = null;
-		while (Scenes.Navigation == null && Time.time < 600f) {
+		float deadline = Time.time + 60f;
+		while (Scenes.Navigation == null && Time.time < deadline) {
 			EngineLoop.RunFrame();
 			SplashController splash = Object.FindObjectsOfType<SplashController>().FirstOrDefault();
 			if (splash != null && splash != shown) {
