@@ -194,6 +194,7 @@ public static class Scenes {
 			SRResultsPanel panel = played.resultPanels[i] = Add<SRResultsPanel>("Result" + (i + 1), played.SnapContent.transform);
 			panel.CardImage = Add<Image>("Result" + (i + 1) + "Image", panel.transform);
 			panel.CardBlackout = Add<Image>("Result" + (i + 1) + "Blackout", panel.transform);
+			panel.CardBlackout.sprite = new Sprite { name = "blacked out" };
 			panel.CardTitleText = Label("Result" + (i + 1) + "Title", panel.transform);
 			panel.CardEffectText = Label("Result" + (i + 1) + "Effect", panel.transform);
 		}

@@ -77,7 +77,7 @@ namespace UnityEngine {
 		}
 
 		public static void Run(float seconds) {
-			for (int i = 0; i < seconds / FrameTime; i++) {
+			for (int i = 0; i < Math.Round(seconds / FrameTime); i++) {
 				RunFrame();
 			}
 		}
