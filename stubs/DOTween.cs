@@ -271,18 +271,18 @@ namespace DG.Tweening {
 		}
 
 		public static Tween DOScale(this Transform transform, Vector3 endValue, float duration) {
-			Vector3 from = Vector3.zero;
-			return new Tween(transform, duration) {
-				begin = () => from = transform.localScale,
-				apply = p => transform.localScale = from + (endValue - from) * p
-			};
+			return To(transform, () => transform.localScale, value => transform.localScale = value, endValue, duration);
 		}
 
 		public static Tween DOMove(this Transform transform, Vector3 endValue, float duration, bool snapping = false) {
+			return To(transform, () => transform.position, value => transform.position = value, endValue, duration);
+		}
+
+		static Tween To(Transform transform, Func<Vector3> getter, Action<Vector3> setter, Vector3 endValue, float duration) {
 			Vector3 from = Vector3.zero;
 			return new Tween(transform, duration) {
-				begin = () => from = transform.position,
-				apply = p => transform.position = from + (endValue - from) * p
+				begin = () => from = getter(),
+				apply = p => setter(from + (endValue - from) * p)
 			};
 		}
 

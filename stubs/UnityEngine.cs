@@ -250,10 +250,6 @@ namespace UnityEngine {
 		public static Vector3 operator *(Vector3 a, float d) {
 			return new Vector3(a.x * d, a.y * d, a.z * d);
 		}
-
-		public override string ToString() {
-			return string.Format("({0:0.##}, {1:0.##}, {2:0.##})", x, y, z);
-		}
 	}
 
 	/// <summary>
