@@ -246,8 +246,8 @@ public class GameTests {
 
 	[Fact]
 	public void EscapeAndTheBackButtonReachTheCurrentScreen() {
-		Assert.Contains("== MainMenuViewController", Do("press About", "back"));
-		Assert.Contains("== MainMenuViewController", Do("press About", "press Back"));
+		Assert.Contains("== MainMenuViewController", Do("press Settings", "back"));
+		Assert.Contains("== MainMenuViewController", Do("press Settings", "press Back"));
 	}
 
 	[Fact]
