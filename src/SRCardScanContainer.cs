@@ -88,9 +88,9 @@ public class SRCardScanContainer : MonoBehaviour
 
             if (flipped == true)
             {
-                // LocalAxisAdd turns the back 90 degrees edge-on relative to where it is, so the
+                // LocalAxisAdd turns the face 90 degrees edge-on relative to where it is, so the
                 // swap happens while neither face is visible.
-                CardBackImage.transform.DORotate(new Vector3(0, -90, 0), 0.25f, RotateMode.LocalAxisAdd).OnComplete(() =>
+                CardFrontImage.transform.DORotate(new Vector3(0, -90, 0), 0.25f, RotateMode.LocalAxisAdd).OnComplete(() =>
                 {
                     CardBackImage.gameObject.SetActive(true);
                     CardFrontImage.gameObject.SetActive(false);
@@ -110,7 +110,7 @@ public class SRCardScanContainer : MonoBehaviour
             }
             else
             {
-                CardFrontImage.transform.DORotate(new Vector3(0, 90, 0), 0.25f, RotateMode.LocalAxisAdd).OnComplete(() =>
+                CardBackImage.transform.DORotate(new Vector3(0, 90, 0), 0.25f, RotateMode.LocalAxisAdd).OnComplete(() =>
                 {
                     CardFrontImage.gameObject.SetActive(true);
                     CardBackImage.gameObject.SetActive(false);

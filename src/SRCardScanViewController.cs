@@ -270,7 +270,9 @@ public class SRCardScanViewController : UIViewController {
 
 			if(scannedCard.Target != SRCardCrewMemberTarget.NONE && scannedCard.Target != SRCardCrewMemberTarget.ALL) {
 				SetupTargetSelectPanel(scannedCard);
-			} 
+			} else {
+				this.TargetPlayers = new List<Account>();
+			}
 
 			CheckIfCanProceedFromTargeting();
 
@@ -309,12 +311,19 @@ public class SRCardScanViewController : UIViewController {
 	}
 
 	/// <summary>
-	/// Resets the selection and fills at most five existing tiles, one per player by index; extra
-	/// tiles are hidden.
+	/// Resets the selection, adds tiles up to the player count and fills at most five, one per
+	/// player by index; extra tiles are hidden.
 	/// </summary>
 	private void SetupTargetSelectPanel(SRCardCrewMember crewCard) {
 		this.TargetPlayers = new List<Account>();
 		
+		// Missing tiles are added before the fill loop, so every player's tile is set up.
+		while(this.PossibleTargets.transform.childCount < SRGameManager.CurrentGame.players.Count) {
+			GameObject panelPrefab = Resources.Load("Target_Panel") as GameObject;
+			GameObject instance = Instantiate(panelPrefab);
+			instance.transform.parent = this.PossibleTargets.transform;
+		}
+
 		int count = SRGameManager.CurrentGame.players.Count;
 		GameObject childTile;
 		for(int i = 0; i < 5; i++) {
@@ -336,14 +345,6 @@ public class SRCardScanViewController : UIViewController {
 			}
 		}
 
-		// Tiles added here are parented after the fill loop, so they are not set up until the
-		// panel is opened again.
-		while(this.PossibleTargets.transform.childCount < SRGameManager.CurrentGame.players.Count) {
-			GameObject panelPrefab = Resources.Load("Target_Panel") as GameObject;
-			GameObject instance = Instantiate(panelPrefab);
-			instance.transform.parent = this.PossibleTargets.transform;
-		}
-	
 		this.PossibleTargets.SetActive(true);
 		RectTransform rtf = this.PossibleTargets.GetComponent<RectTransform>();
 		doTweenTargetPanel.transform.DOMove(targetingPanelRevealedPosition, 1f).SetEase(Ease.OutBack).OnUpdate(

@@ -256,7 +256,7 @@ namespace UnityEngine {
 	/// Kept as Euler angles in degrees, each within [0, 360).
 	/// </summary>
 	public struct Quaternion {
-		internal Vector3 eulerAngles;
+		public Vector3 eulerAngles;
 
 		public static Quaternion Euler(Vector3 euler) {
 			return new Quaternion { eulerAngles = new Vector3(Wrap(euler.x), Wrap(euler.y), Wrap(euler.z)) };

@@ -202,7 +202,37 @@ public class GameTests {
 		Assert.Contains("Scan A Card", Do("back"));
 		Assert.Contains("Bob's turn", Do("back"));
 		Assert.Contains("Cy's turn", Play("knight"));
+		Assert.Empty(Game.GetRoundTurns()[1].TargetedPlayers);
 		Assert.Contains("== SRRoundResultsViewController", Play("pilot"));
+	}
+
+	[Fact]
+	public void CardScanSetsUpTheTilesItAddsForPlayersBeyondTheScenes() {
+		NewGame("Ann", "Bob", "Cy");
+		Transform tiles = Nav.cardScanViewController.PossibleTargets.transform;
+		for (int i = 1; i < 5; i++) {
+			Object.Destroy(tiles.GetChild(i).gameObject);
+		}
+		Assert.Contains("[Target_Panel(Clone)] Cy", Do("press UseCrewAbility", "scan spy", "press ConfirmScan"));
+		tiles.GetChild(1).GetComponent<SREffectTarget>().MyButtonPressed();
+		tiles.GetChild(2).GetComponent<SREffectTarget>().MyButtonPressed();
+		Assert.Contains("Bob's turn", Do("press ConfirmTargets"));
+		Assert.Equal(new[] { "Bob", "Cy" }, Game.GetRoundTurns().Single().TargetedPlayers.Select(p => p.PlayerName));
+	}
+
+	[Fact]
+	public void CardFlipTurnsTheShowingSideEdgeOnBeforeTheOtherTurnsIn() {
+		SRCardScanContainer card = Nav.cardScanViewController.CardContainer.GetComponent<SRCardScanContainer>();
+		card.ResetCard();
+		card.ShowCardFace("spy");
+		EngineLoop.Run(0.2f);
+		Assert.True(card.CardBackImage.gameObject.activeSelf);
+		Assert.InRange(card.CardBackImage.transform.rotation.eulerAngles.y, 1f, 89f);
+		EngineLoop.Run(0.4f);
+		card.ShowCardBack();
+		EngineLoop.Run(0.2f);
+		Assert.True(card.CardFrontImage.gameObject.activeSelf);
+		Assert.InRange(card.CardFrontImage.transform.rotation.eulerAngles.y, 271f, 359f);
 	}
 
 	[Fact]
