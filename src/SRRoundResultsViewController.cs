@@ -41,12 +41,12 @@ public class SRRoundResultsViewController : UIViewController {
 		var maxPages = ScrollSnapper.maxPages;
 		var currentPage = ScrollSnapper.CurrentPage;
 		// The buttons show on the last page, or when maxPages is -1.
-		var hide = currentPage == maxPages || maxPages == -1;
+		var showButtons = currentPage == maxPages || maxPages == -1;
 		Debug.Log("maxPages: " + maxPages);
 		Debug.Log("currentPage: " + currentPage);
-		Debug.Log("hide: " + hide);
-		nextGameButton.gameObject.SetActive(hide);
-		endGameButton.gameObject.SetActive(hide);
+		Debug.Log("showButtons: " + showButtons);
+		nextGameButton.gameObject.SetActive(showButtons);
+		endGameButton.gameObject.SetActive(showButtons);
 	}
 
 	public override void ViewWillDisappear() {
@@ -70,9 +70,9 @@ public class SRRoundResultsViewController : UIViewController {
 	public void ResultSelectionChanged() {
 		var maxPages = ScrollSnapper.maxPages;
 		var currentPage = ScrollSnapper.CurrentPage;
-		var hide = currentPage == maxPages || maxPages == -1;
-		nextGameButton.gameObject.SetActive(hide);
-		endGameButton.gameObject.SetActive(hide);
+		var showButtons = currentPage == maxPages || maxPages == -1;
+		nextGameButton.gameObject.SetActive(showButtons);
+		endGameButton.gameObject.SetActive(showButtons);
 	}
 
 	public void FinishRoundButtonPressed() {
