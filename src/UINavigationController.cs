@@ -46,8 +46,8 @@ public class UINavigationController : MonoBehaviour {
 		}
 	}
 
-	public void PresentViewController(UIViewController newContoller, UITransitionType transitionType = UITransitionType.NONE, Dictionary<string, object> bundle = null) {
-		if (newContoller == null) {
+	public void PresentViewController(UIViewController newController, UITransitionType transitionType = UITransitionType.NONE, Dictionary<string, object> bundle = null) {
+		if (newController == null) {
 			throw new Exception ("UINavigationController.PresentViewController() cannot present a null newController");
 		}
 
@@ -59,13 +59,13 @@ public class UINavigationController : MonoBehaviour {
 
 		// Set before ViewWillAppear so the new view can use them there; arguments is null when no
 		// bundle is passed.
-		newContoller.navigationController = this;
-		newContoller.arguments = bundle;
+		newController.navigationController = this;
+		newController.arguments = bundle;
 
-		newContoller.ViewWillAppear ();
+		newController.ViewWillAppear ();
 
 		UIViewController oldController = this.currentController;
-		this.currentController = newContoller;
+		this.currentController = newController;
 
 		if (oldController != null) {
 			oldController.ViewDidDisappear ();
