@@ -141,11 +141,6 @@ public class SRCardScanViewController : UIViewController {
 	/// </summary>
 	public void ConfirmTargetsPressed() {
 		SRCardCrewMember scannedCrewCard = SRCardStore.Instance.GetCardCrewMemberByTag(FoundCardTag);
-		// This name string is built but not used by anything below.
-		string targetPlayerNames = "Targeting: ";
-		foreach(Account a in TargetPlayers) {
-			targetPlayerNames += a.PlayerName;
-		}
 		SRGameManager.CurrentGame.PlayCrewMember(scannedCrewCard, TargetPlayers);
 		Account nextPlayer = SRGameManager.CurrentGame.NextPlayerForRound();
 		SRCardScanContainer cardContainer = CardContainer.GetComponent<SRCardScanContainer>();
@@ -198,8 +193,6 @@ public class SRCardScanViewController : UIViewController {
 			if(TitleLabel != null) {
 				TitleLabel.text = "Scan A Card";
 			}
-
-			SRCardCrewMember foundCard = SRCardStore.Instance.GetCardCrewMemberByTag(FoundCardTag);
 
 			DisableTargetSelectPanel(null);
 			

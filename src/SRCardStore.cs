@@ -31,12 +31,10 @@ public class SRCardStore {
 	/// Returns null when no card has this tag; with duplicate tags the first one wins.
 	/// </summary>
 	public SRCardContract GetCardContractByTag(string tag) {
-		SRCardContract found = SRCardContracts.Find (obj => obj.Tag == tag);
-		return found;
+		return SRCardContracts.Find (obj => obj.Tag == tag);
 	}
 
 	public SRCardCrewMember GetCardCrewMemberByTag(string tag) {
-		SRCardCrewMember found = SRCardCrewMembers.Find (obj => obj.Tag == tag);
-		return found;
+		return SRCardCrewMembers.Find (obj => obj.Tag == tag);
 	}
 }
