@@ -97,7 +97,7 @@ public class SRCardScanContainer : MonoBehaviour
                     // The back restarts at 90 degrees so that turning to zero finishes the half
                     // turn from the other side.
                     CardBackImage.transform.rotation = Quaternion.Euler(new Vector3(0, 90, 0));
-                    CardBackImage.transform.DORotate(new Vector3(0, 0, 0), 0.25f, RotateMode.Fast).SetEase(Ease.OutSine).OnComplete(() =>
+                    CardBackImage.transform.DORotate(Vector3.zero, 0.25f, RotateMode.Fast).SetEase(Ease.OutSine).OnComplete(() =>
                     {
                         moving = false;
                         if (OnCardFlipCompleteDelegate != null)
@@ -117,7 +117,7 @@ public class SRCardScanContainer : MonoBehaviour
                     // The face restarts at 270 degrees, which is -90, so it turns back to zero in
                     // the same direction the first quarter turned.
                     CardFrontImage.transform.rotation = Quaternion.Euler(new Vector3(0, 270, 0));
-                    CardFrontImage.transform.DORotate(new Vector3(0, 0, 0), 0.25f, RotateMode.Fast).SetEase(Ease.OutSine).OnComplete(() =>
+                    CardFrontImage.transform.DORotate(Vector3.zero, 0.25f, RotateMode.Fast).SetEase(Ease.OutSine).OnComplete(() =>
                     {
                         moving = false;
                         if (OnCardFlipCompleteDelegate != null)
