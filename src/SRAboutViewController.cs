@@ -1,4 +1,3 @@
-using System.Security.Cryptography.X509Certificates;
 public class SRAboutViewController : UIViewController
 {
     void Start()
